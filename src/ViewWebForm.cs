@@ -204,13 +204,6 @@ namespace Artech.TemplateEngine
 #region BEGIN Inline Code 
             Write(writer, "\r\n");
 
-#region NodeInfo
-string nodeDescription = Global.NodeDescription(instanceNode);
-string historyPath="";
-bool firstImage = true;
-
-#endregion
-
 Write(writer, "<BODY>\r\n");
             // Null when the layout has no fixedData/fixedDataAttributes node. In that case the
             // BeginForm and Separator elements produce nothing, not even an empty table.
